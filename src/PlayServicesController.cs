@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SocialPlatforms;
 using GooglePlayGames;
-using GooglePlayGames.BasicApi;
 using UnityEngine.Advertisements;
 
 public class PlayServicesController : MonoBehaviour {
