@@ -11,6 +11,10 @@ public class PlayServicesController : MonoBehaviour {
 	public GameObject alertConnection;
 	private int score;
 
+	void Start () {
+		PlayGamesPlatform.Activate ();
+	}
+
 	public void GPGLoginLeaderBoard () {
 
 		// Reads the stored high score, which is 0 if the key was never saved.

@@ -28,7 +28,7 @@ public class SpawnerA : MonoBehaviour
     public bool canSpawn;
 
 
-    void Start()
+    void OnEnable()
     {
 
         spawnOnce = false;
