@@ -94,7 +94,7 @@ public static class Scenes {
         driver.firePoint2.position = new Vector3(0.3f, 0.8f, 0);
         driver.bulletPrefab = bullet;
         driver.gunObject = gun;
-        driver.puEffects = new[] { shield, nitro, Make("Magnet", player) };
+        driver.puEffects = new[] { shield, nitro, Make("Magnet", player, "Untagged", false) };
         driver.particleDust = Falling("Dust");
         driver.particleWheel = wheel;
         driver.explosionPrefab = explosion;
@@ -178,8 +178,8 @@ public static class Scenes {
         driver.spawnerB = spawners[1];
         driver.spawner = spawner;
 
-        // In Unity an animation event on the road starts the season cycle.
-        road.SendMessage("BgSwitch");
+        // In Unity an animation event on the road starts the season cycle, after its Start.
+        Host.After(0, () => road.SendMessage("BgSwitch"));
     }
 
     static void ShopScene() {

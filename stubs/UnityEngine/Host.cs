@@ -38,7 +38,8 @@ namespace UnityEngine {
         }
 
         /// <summary>
-        /// A contact as the physics would report it: each object is told of the other.
+        /// A contact as the physics would report it, in a step after both objects' Start: each
+        /// is told of the other.
         /// </summary>
         public static void Contact(GameObject a, GameObject b, bool trigger = false) {
             Touch(a, b, trigger);
@@ -48,6 +49,9 @@ namespace UnityEngine {
         static void Touch(GameObject self, GameObject other, bool trigger) {
             if (!self.activeInHierarchy) {
                 return;
+            }
+            foreach (var behaviour in self.components.OfType<MonoBehaviour>().ToArray()) {
+                Begin(behaviour);
             }
             object info = trigger ? new Collider2D { gameObject = other } : new Collision2D { gameObject = other };
             Send(self, trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", new[] { info }, false);
@@ -60,10 +64,7 @@ namespace UnityEngine {
             now += delta;
             var live = objects.ToArray().SelectMany(go => go.components.OfType<MonoBehaviour>()).ToArray();
             foreach (var behaviour in live) {
-                if (!behaviour.started && behaviour.gameObject.activeInHierarchy) {
-                    behaviour.started = true;
-                    Call(behaviour, "Start");
-                }
+                Begin(behaviour);
             }
             fixedTime += delta;
             Time.deltaTime = Time.fixedDeltaTime;
@@ -93,6 +94,13 @@ namespace UnityEngine {
             }
         }
 
+        static void Begin(MonoBehaviour behaviour) {
+            if (!behaviour.started && behaviour.gameObject.activeInHierarchy) {
+                behaviour.started = true;
+                Call(behaviour, "Start");
+            }
+        }
+
         static void Each(MonoBehaviour[] live, string message) {
             foreach (var behaviour in live) {
                 if (behaviour.started && behaviour.gameObject.activeInHierarchy) {
@@ -115,10 +123,10 @@ namespace UnityEngine {
         }
 
         /// <summary>
-        /// Runs the action once that many seconds of scaled time have passed, unless the scene
-        /// is left first.
+        /// Runs the action at the end of the first frame after that many seconds of scaled time,
+        /// unless the scene is left first: a delayed despawn, or an animation event.
         /// </summary>
-        internal static void After(float seconds, Action action) {
+        public static void After(float seconds, Action action) {
             timers.Add((now + seconds, action));
         }
 
