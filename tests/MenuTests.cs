@@ -54,3 +54,16 @@ public class MenuTests : SceneTest {
         Assert.Null(Find("Sound Off Button"));
     }
 }
+
+public class AboutTests : SceneTest {
+
+    [Fact]
+    public void AboutOpensBothLinksAndGoesBackToTheRoad() {
+        Load("about");
+        var about = Find("About");
+        Assert.Contains("OpenURL: https://artist.example/profile", Output(() => about.SendMessage("LinkToPixel")));
+        Assert.Contains("OpenURL: https://developer.example/profile", Output(() => about.SendMessage("LinkToTwitter")));
+        about.SendMessage("ExitAbout");
+        Assert.NotNull(Find("Player"));
+    }
+}
