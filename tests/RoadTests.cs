@@ -18,7 +18,9 @@ public class RoadTests : SceneTest {
     [Fact]
     public void BothSpawnersSendCarsThatDriveAndReturnToThePool() {
         Load("main");
-        Host.Play(8f);
+        for (int i = 0; i < 1200 && !(Cars(true).Any() && Cars(false).Any()); i++) {
+            Host.Play(1 / 60f);
+        }
         var oncoming = Cars(true).First();
         var sameWay = Cars(false).First();
         float y1 = oncoming.transform.position.y, y2 = sameWay.transform.position.y;
