@@ -21,6 +21,7 @@ public class AiCarController : MonoBehaviour
     private bool afterCrash;
     private bool oneCor;
     private bool crashOnce;
+    private bool onBridge;
 
     private float cashedSpeed;
     private float cashedSpeedIncr;
@@ -66,6 +67,7 @@ public class AiCarController : MonoBehaviour
         _rb.isKinematic = true;
         velocity = new Vector2(0, -1 * speed);
         crashOnce = false;
+        onBridge = false;
     }
 
 
@@ -84,12 +86,13 @@ public class AiCarController : MonoBehaviour
             }
            
         }
-        else if(PlayerController.globalSpeed == 1)
+        // A car on a bridge keeps the bridge speed until it goes back to the pool.
+        else if(PlayerController.globalSpeed == 1 && !onBridge)
         {
             afterCrash = false;
             speed = cashedSpeed;
         }
-        else if(PlayerController.globalSpeed == 2)
+        else if(PlayerController.globalSpeed == 2 && !onBridge)
         {
             afterCrash = false;
             speed = cashedSpeedIncr;
@@ -132,6 +135,7 @@ public class AiCarController : MonoBehaviour
         if( col.gameObject.tag == "Bridge" && !crashOnce)
         {
             speed = 12f;
+            onBridge = true;
         }
 
     }

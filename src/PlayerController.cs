@@ -98,6 +98,7 @@ public class PlayerController : MonoBehaviour {
     public static bool globalPowerUpFour;
     private ParticleSystem pu2particle;
     private Animator pu1animator;
+    private Coroutine shieldCor;
 
 
     void Start() {
@@ -334,7 +335,11 @@ public class PlayerController : MonoBehaviour {
             _gpg.AchievmentSix();
             _audioSound.PlayOneShot(powerUpSounds[0], 1.0f);
             Lean.LeanPool.Despawn(col.gameObject, 0.0f);
-            StartCoroutine(PowerUpOne());
+            // A new shield restarts the timer instead of being ended by the running one.
+            if (shieldCor != null) {
+                StopCoroutine(shieldCor);
+            }
+            shieldCor = StartCoroutine(PowerUpOne());
         }
 
         if (col.gameObject.tag == "PowerUp2") {
@@ -555,7 +560,7 @@ public class PlayerController : MonoBehaviour {
         shooting = false;
         gunAnimator.Play (Animator.StringToHash ("gun_close")); 
         yield return new WaitForSeconds(0.3f);
-        hasGun = true;
+        hasGun = false;
         gunObject.SetActive(false);
     }
 

@@ -619,9 +619,8 @@ public class ShopController : MonoBehaviour
 
 
         // Car 0 can never be bought, so it always shows a select button unless it is the current
-        // car. With car0 == 0 the money >= 0 check decides this; with car0 == 1 the carType != 0
-        // check does.
-        if (car0 == 0 && money >= 0)
+        // car.
+        if (car0 == 0 && money >= 0 && carType != 0)
         {
             takeButtons[0].SetActive(true);
             buyButtons[0].SetActive(false);

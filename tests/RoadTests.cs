@@ -49,6 +49,20 @@ public class RoadTests : SceneTest {
     }
 
     [Fact]
+    public void CarsOnABridgeDriveAt12UntilTheyGoBackToThePool() {
+        Load("main");
+        var prefab = Get<SpawnerA>("Spawner A").carPrefabs[0];
+        var car = LeanPool.Spawn(prefab, new Vector3(-2.6f, 10, 0), Quaternion.identity);
+        Host.Contact(car, Spawn("Bridge", -2.6f, 10), true);
+        Host.Play(0.5f);
+        Assert.InRange(car.transform.position.y, 3.8f, 4.2f);
+        LeanPool.Despawn(car);
+        Assert.Same(car, LeanPool.Spawn(prefab, new Vector3(-2.6f, 10, 0), Quaternion.identity));
+        Host.Play(0.5f);
+        Assert.InRange(car.transform.position.y, 4.8f, 5.2f);
+    }
+
+    [Fact]
     public void SpawnerBSpawnsAgainAfterTheWavePause() {
         Load("main");
         var spawnerB = Get<SpawnerA>("Spawner B").gameObject;

@@ -223,6 +223,11 @@ namespace UnityEngine {
             return StartCoroutine((IEnumerator)Host.Method(GetType(), methodName, 0).Invoke(this, null));
         }
 
+        public void StopCoroutine(Coroutine coroutine) {
+            coroutine.done = true;
+            coroutines.Remove(coroutine);
+        }
+
         public void StopAllCoroutines() {
             foreach (var coroutine in coroutines) {
                 coroutine.done = true;
