@@ -3,10 +3,6 @@ using UnityEngine.SceneManagement;
 
 public class AboutController : MonoBehaviour
 {
-    public AboutController()
-    {
-    }
-
     public void ExitAbout()
     {
         // This name must match a scene included in the build.

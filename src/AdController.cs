@@ -7,10 +7,6 @@ public class AdController : MonoBehaviour
 
     private int prem;
 
-    public AdController()
-    {
-    }
-
     /// <summary>
     /// The counter persists across runs. An ad shows once it passes 6: the seventh counted session
     /// with no premium flag and a ready ad. If no ad is ready, the counter keeps growing and the ad
