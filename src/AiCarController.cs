@@ -23,8 +23,8 @@ public class AiCarController : MonoBehaviour
     private bool crashOnce;
     private bool onBridge;
 
-    private float cashedSpeed;
-    private float cashedSpeedIncr;
+    private float cachedSpeed;
+    private float cachedSpeedIncr;
 
     private GameObject _manager;
     private GameScore _scoreController;
@@ -52,8 +52,8 @@ public class AiCarController : MonoBehaviour
 
         // Both speeds are taken from the inspector value once. For example, speed 5 gives 5 at
         // globalSpeed 1 and 10 at globalSpeed 2.
-        cashedSpeedIncr = speed*2;
-        cashedSpeed = speed;
+        cachedSpeedIncr = speed*2;
+        cachedSpeed = speed;
 
         velocity = new Vector2(0, -1 * speed);
     }
@@ -90,12 +90,12 @@ public class AiCarController : MonoBehaviour
         else if(PlayerController.globalSpeed == 1 && !onBridge)
         {
             afterCrash = false;
-            speed = cashedSpeed;
+            speed = cachedSpeed;
         }
         else if(PlayerController.globalSpeed == 2 && !onBridge)
         {
             afterCrash = false;
-            speed = cashedSpeedIncr;
+            speed = cachedSpeedIncr;
         }
 
 

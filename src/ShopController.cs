@@ -41,7 +41,7 @@ public class ShopController : MonoBehaviour
     /// Holds the balance from before the latest change, so the counter can animate from the old
     /// value to the new one.
     /// </summary>
-    private int cashedMoney;
+    private int cachedMoney;
 
     /// <summary>
     /// Length of the coin counter animation in seconds.
@@ -55,7 +55,7 @@ public class ShopController : MonoBehaviour
         
         money = PlayerPrefs.GetInt("Money");
         // Both values start equal, so the first ReloadInterface call does not animate the counter.
-        cashedMoney = money;
+        cachedMoney = money;
 
         moneyText.text = money.ToString();
         // Car 0 is always owned, so there is always at least one car the player can select.
@@ -406,11 +406,11 @@ public class ShopController : MonoBehaviour
     {
         // The previous balance has to be captured before money is re-read, so the counter knows
         // where to animate from.
-        cashedMoney = money;
+        cachedMoney = money;
         money = PlayerPrefs.GetInt("Money");
         carType = PlayerPrefs.GetInt("Car Type");
 
-        if(cashedMoney != money){
+        if(cachedMoney != money){
             // Starts the counter animation only when the balance actually changed. For example, a
             // 2000 purchase at 10000 animates from 10000 to 8000.
             StartCoroutine("CountMoneyUi");
@@ -1101,7 +1101,7 @@ public class ShopController : MonoBehaviour
         {
             float progress = timer;
  
-            float temp = (int)Mathf.Lerp(cashedMoney, money, progress);
+            float temp = (int)Mathf.Lerp(cachedMoney, money, progress);
  
             yield return null;
  

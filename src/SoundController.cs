@@ -5,8 +5,8 @@ public class SoundController : MonoBehaviour
     private AudioSource _audioM;
     private AudioSource _audioS;
 
-    private GameObject _auidioObjectM;
-    private GameObject _auidioObjectS;
+    private GameObject _audioObjectM;
+    private GameObject _audioObjectS;
 
 
     public GameObject onBut;
@@ -21,11 +21,11 @@ public class SoundController : MonoBehaviour
     /// </summary>
     void Start()
     {
-        _auidioObjectM = GameObject.Find("Audio Music Src");
-        _audioM = _auidioObjectM.GetComponent<AudioSource>();
+        _audioObjectM = GameObject.Find("Audio Music Src");
+        _audioM = _audioObjectM.GetComponent<AudioSource>();
 
-        _auidioObjectS = GameObject.Find("Audio Sound Src");
-        _audioS = _auidioObjectS.GetComponent<AudioSource>();
+        _audioObjectS = GameObject.Find("Audio Sound Src");
+        _audioS = _audioObjectS.GetComponent<AudioSource>();
 
         volPref = PlayerPrefs.GetInt("Volume");
 
@@ -54,11 +54,11 @@ public class SoundController : MonoBehaviour
     /// </summary>
     public void SoundOff()
     {
-        _auidioObjectM = GameObject.Find("Audio Music Src");
-        _audioM = _auidioObjectM.GetComponent<AudioSource>();
+        _audioObjectM = GameObject.Find("Audio Music Src");
+        _audioM = _audioObjectM.GetComponent<AudioSource>();
 
-        _auidioObjectS = GameObject.Find("Audio Sound Src");
-        _audioS = _auidioObjectS.GetComponent<AudioSource>();
+        _audioObjectS = GameObject.Find("Audio Sound Src");
+        _audioS = _audioObjectS.GetComponent<AudioSource>();
 
         PlayerPrefs.SetInt("Volume", 1);
 
@@ -71,11 +71,11 @@ public class SoundController : MonoBehaviour
 
     public void SoundOn()
     {
-        _auidioObjectM = GameObject.Find("Audio Music Src");
-        _audioM = _auidioObjectM.GetComponent<AudioSource>();
+        _audioObjectM = GameObject.Find("Audio Music Src");
+        _audioM = _audioObjectM.GetComponent<AudioSource>();
 
-        _auidioObjectS = GameObject.Find("Audio Sound Src");
-        _audioS = _auidioObjectS.GetComponent<AudioSource>();
+        _audioObjectS = GameObject.Find("Audio Sound Src");
+        _audioS = _audioObjectS.GetComponent<AudioSource>();
 
         _audioM.volume = 0.7f;
         _audioS.volume = 0.7f;
