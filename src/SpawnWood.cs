@@ -44,24 +44,24 @@ public class SpawnWood : MonoBehaviour
         spawnOnce = true;
 
         _pos = _rb.position;
-        float _r = 0.001f;
+        float xOffset = 0.001f;
 
-        GameObject newWood1 = LeanPool.Spawn(wood, new Vector3(_pos.x - _r, _pos.y - 1f, -6f), Quaternion.Euler(0, 0, 0));
+        GameObject newWood1 = LeanPool.Spawn(wood, new Vector3(_pos.x - xOffset, _pos.y - 1f, -6f), Quaternion.Euler(0, 0, 0));
         newWood1.transform.parent = gameObject.transform;
 
         yield return new WaitForSeconds(0.1f);
 
-        GameObject newWood2 = LeanPool.Spawn(wood, new Vector3(_pos.x + _r, _pos.y - 1f, -6f), Quaternion.Euler(0, 0, 0));
+        GameObject newWood2 = LeanPool.Spawn(wood, new Vector3(_pos.x + xOffset, _pos.y - 1f, -6f), Quaternion.Euler(0, 0, 0));
         newWood2.transform.parent = gameObject.transform;
 
         yield return new WaitForSeconds(0.2f);
 
-        GameObject newWood3 = LeanPool.Spawn(wood, new Vector3(_pos.x - _r, _pos.y - 1f, -6f), Quaternion.Euler(0, 0, 0));
+        GameObject newWood3 = LeanPool.Spawn(wood, new Vector3(_pos.x - xOffset, _pos.y - 1f, -6f), Quaternion.Euler(0, 0, 0));
         newWood3.transform.parent = gameObject.transform;
 
         yield return new WaitForSeconds(0.1f);
 
-        GameObject newWood4 = LeanPool.Spawn(wood, new Vector3(_pos.x + _r, _pos.y - 1f, -6f), Quaternion.Euler(0, 0, 0));
+        GameObject newWood4 = LeanPool.Spawn(wood, new Vector3(_pos.x + xOffset, _pos.y - 1f, -6f), Quaternion.Euler(0, 0, 0));
         newWood4.transform.parent = gameObject.transform;
 
 

@@ -22,7 +22,7 @@ public class SpawnerA : MonoBehaviour
 
 
     private int dice_Time;
-    private int _random;
+    private int _randomDelay;
     private float _randomPos;
 
     public bool canSpawn;
@@ -83,21 +83,21 @@ public class SpawnerA : MonoBehaviour
         dice_repeat = Random.Range(0, 2);
 
 
-        _random = Random.Range(1, 3);
+        _randomDelay = Random.Range(1, 3);
         _randomPos = Random.Range(-0.3f, 0.3f);
 
-        yield return new WaitForSeconds((float)dice_Time);
+        yield return new WaitForSeconds(dice_Time);
 
         LeanPool.Spawn(carPrefabs[dice_car1], spawnPosition1 + new Vector3(_randomPos, 0, 0), Quaternion.Euler(0, 0, 0));
 
 
-        // Total wait is dice_Time plus _random. For example, 2 + 1 means 3 seconds after the first
-        // car.
-        yield return new WaitForSeconds((float)dice_Time + (float)_random);
+        // Total wait is dice_Time plus _randomDelay. For example, 2 + 1 means 3 seconds after the
+        // first car.
+        yield return new WaitForSeconds(dice_Time + _randomDelay);
 
         if (dice_repeat == 0){
 
-            yield return new WaitForSeconds((float)dice_Time);
+            yield return new WaitForSeconds(dice_Time);
 
             LeanPool.Spawn(carPrefabs[dice_car2], spawnPosition2 + new Vector3(_randomPos, 0, 0), Quaternion.Euler(0, 0, 0));
         
