@@ -1099,15 +1099,13 @@ public class ShopController : MonoBehaviour
  
         while (timer < duration)
         {
-            float progress = timer;
- 
-            float temp = (int)Mathf.Lerp(cachedMoney, money, progress);
+            float shownMoney = (int)Mathf.Lerp(cachedMoney, money, timer);
  
             yield return null;
  
             // The text is written after the yield, so each frame shows the value computed on the
             // previous frame.
-            moneyText.text = temp.ToString();
+            moneyText.text = shownMoney.ToString();
             timer += Time.deltaTime;
         }
     }
